@@ -2355,6 +2355,278 @@ namespace evrilix.ListLabel9
 
   #endregion
 
+  #region Class CheckFunctionSyntaxEventArgs
+
+  /// <summary>
+  /// Provides information for the <see cref="DesignerFunction.CheckFunctionSyntax"/> event.
+  /// </summary>
+  public class CheckFunctionSyntaxEventArgs : EventArgs
+  {
+    private LlDesignerFunctionCall _CallbackData;
+
+    public CheckFunctionSyntaxEventArgs(LlDesignerFunctionCall callbackData)
+    {
+      _CallbackData = callbackData;
+    }
+    /// <summary>
+    /// Name of the function.
+    /// </summary>
+    public string Name
+    {
+      get
+      {
+        return _CallbackData.pszName;
+      }
+    }
+    /// <summary>
+    /// The values of the call's arguments, converted to the parameters' types.
+    /// </summary>
+    public object[] Parameters
+    {
+      get
+      {
+        return _CallbackData.pvParameters;
+      }
+    }
+    /// <summary>
+    /// Set this to a text that says what is wrong with the call to reject it.
+    /// </summary>
+    public string ErrorText
+    {
+      get
+      {
+        return _CallbackData.szError;
+      }
+      set
+      {
+        _CallbackData.szError = value;
+      }
+    }
+  }
+
+  #endregion
+
+  #region Class EvaluateFunctionEventArgs
+
+  /// <summary>
+  /// Provides information for the <see cref="DesignerFunction.EvaluateFunction"/> event.
+  /// </summary>
+  public class EvaluateFunctionEventArgs : EventArgs
+  {
+    private LlDesignerFunctionCall _CallbackData;
+
+    public EvaluateFunctionEventArgs(LlDesignerFunctionCall callbackData)
+    {
+      _CallbackData = callbackData;
+    }
+    public string Name
+    {
+      get
+      {
+        return _CallbackData.pszName;
+      }
+    }
+    public object[] Parameters
+    {
+      get
+      {
+        return _CallbackData.pvParameters;
+      }
+    }
+    /// <summary>
+    /// Set this to the result of the call.
+    /// </summary>
+    public object ResultValue
+    {
+      get
+      {
+        return _CallbackData.pvResult;
+      }
+      set
+      {
+        _CallbackData.pvResult = value;
+      }
+    }
+    /// <summary>
+    /// Set this to a text that says why the call has no result.
+    /// </summary>
+    public string ErrorText
+    {
+      get
+      {
+        return _CallbackData.szError;
+      }
+      set
+      {
+        _CallbackData.szError = value;
+      }
+    }
+  }
+
+  #endregion
+
+  #region Class CreateDesignerObjectEventArgs
+
+  /// <summary>
+  /// Provides information for the <see cref="DesignerObject.CreateDesignerObject"/> event.
+  /// </summary>
+  public class CreateDesignerObjectEventArgs : EventArgs
+  {
+    private LlDesignerObj _CallbackData;
+
+    public CreateDesignerObjectEventArgs(LlDesignerObj callbackData)
+    {
+      _CallbackData = callbackData;
+    }
+    public string Name
+    {
+      get
+      {
+        return _CallbackData.pszName;
+      }
+    }
+    /// <summary>
+    /// The new object's state, which the project keeps.
+    /// </summary>
+    public string State
+    {
+      get
+      {
+        return _CallbackData.pszState;
+      }
+      set
+      {
+        _CallbackData.pszState = value;
+      }
+    }
+    public IWin32Window DesignerWindow
+    {
+      get
+      {
+        return new DesignerWindow(_CallbackData.hWnd);
+      }
+    }
+  }
+
+  #endregion
+
+  #region Class EditDesignerObjectEventArgs
+
+  /// <summary>
+  /// Provides information for the <see cref="DesignerObject.EditDesignerObject"/> event.
+  /// </summary>
+  public class EditDesignerObjectEventArgs : EventArgs
+  {
+    private LlDesignerObj _CallbackData;
+
+    public EditDesignerObjectEventArgs(LlDesignerObj callbackData)
+    {
+      _CallbackData = callbackData;
+    }
+    public string Name
+    {
+      get
+      {
+        return _CallbackData.pszName;
+      }
+    }
+    /// <summary>
+    /// The object's state, which the project keeps.
+    /// </summary>
+    public string State
+    {
+      get
+      {
+        return _CallbackData.pszState;
+      }
+      set
+      {
+        _CallbackData.pszState = value;
+      }
+    }
+    /// <summary>
+    /// What the designer is to redraw after the edit.
+    /// </summary>
+    public DesignerObjectUpdateView UpdateView
+    {
+      get
+      {
+        return (DesignerObjectUpdateView)_CallbackData.nUpdateView;
+      }
+      set
+      {
+        _CallbackData.nUpdateView = (int)value;
+      }
+    }
+    public IWin32Window DesignerWindow
+    {
+      get
+      {
+        return new DesignerWindow(_CallbackData.hWnd);
+      }
+    }
+  }
+
+  #endregion
+
+  #region Class DrawDesignerObjectEventArgs
+
+  /// <summary>
+  /// Provides information for the <see cref="DesignerObject.DrawDesignerObject"/> event.
+  /// </summary>
+  public class DrawDesignerObjectEventArgs : EventArgs, IDisposable
+  {
+    private LlDesignerObj _CallbackData;
+    private Graphics _Graphics;
+
+    public DrawDesignerObjectEventArgs(LlDesignerObj callbackData)
+    {
+      _CallbackData = callbackData;
+      _Graphics = GDIPlusHelper.GetGraphicsFromhDC(callbackData.hPaintDC, this.ClipRectangle);
+    }
+    public void Dispose()
+    {
+      _Graphics.Dispose();
+    }
+    public string Name
+    {
+      get
+      {
+        return _CallbackData.pszName;
+      }
+    }
+    public string State
+    {
+      get
+      {
+        return _CallbackData.pszState;
+      }
+    }
+    public Graphics Graphics
+    {
+      get
+      {
+        return _Graphics;
+      }
+    }
+    public Rectangle ClipRectangle
+    {
+      get
+      {
+        return (Rectangle)_CallbackData.rcPaint;
+      }
+    }
+    public bool IsDesignerPreview
+    {
+      get
+      {
+        return _CallbackData.bDesignerPreview;
+      }
+    }
+  }
+
+  #endregion
+
   #region Helper classes for passing window handles
   /// <summary>
   /// IWin32Window 

@@ -70,6 +70,24 @@ namespace evrilix.ListLabel9
 
     public delegate void ChangeDCPropertiesDocHandler(object sender, ChangeDCPropertiesDocEventArgs e);
 
+    public delegate void ModifyMenuHandler(object sender, ModifyMenuEventArgs e);
+
+    public delegate void SelectMenuHandler(object sender, SelectMenuEventArgs e);
+
+    public delegate void ShowHelpHandler(object sender, ShowHelpEventArgs e);
+
+    public delegate void VariableHelpTextHandler(object sender, VariableHelpTextEventArgs e);
+
+    public delegate void ViewerButtonStateHandler(object sender, ViewerButtonStateEventArgs e);
+
+    public delegate void ViewerButtonClickedHandler(object sender, ViewerButtonClickedEventArgs e);
+
+    public delegate void ExpressionErrorHandler(object sender, ExpressionErrorEventArgs e);
+
+    public delegate void InfoMeterHandler(object sender, InfoMeterEventArgs e);
+
+    public delegate void HostPrinterHandler(object sender, HostPrinterEventArgs e);
+
     /// <summary>
     /// Flags, so AllObjects and ObjectChanged can be combined; None is zero and means no view
     /// update.
@@ -84,5 +102,76 @@ namespace evrilix.ListLabel9
         None = 0, // LL_UPDATEVIEW_NONE
         AllObjects = 1, // LL_UPDATEVIEW_ALLOBJECTS
         ObjectChanged = 2 // LL_UPDATEVIEW_OBJECTCHANGED
+    }
+
+    /// <summary>
+    /// Type of a variable or field, given to the engine with its definition.
+    /// </summary>
+    public enum LlFieldType
+    {
+        Text = 1,
+        Numeric = 2,
+        Date = 3,
+        Boolean = 4,
+        Drawing_hBitmap = 5,
+        Drawing_UserObject = 6,
+        Drawing_UserObject_Dialog = 7
+    }
+
+    /// <summary>
+    /// Kind of project that is designed or printed.
+    /// </summary>
+    public enum LlProject
+    {
+        List = 1,
+        Label = 2,
+        Card = 3
+    }
+
+    /// <summary>
+    /// Type of a designer function's result or parameter.
+    /// </summary>
+    public enum LlParamType
+    {
+        String = 1,
+        Double = 2,
+        Date = 3,
+        Bool = 4
+    }
+
+    public enum LlHelpType
+    {
+        Context = 1
+    }
+
+    public enum LlViewerButtonState
+    {
+        Enabled = 1,
+        Disabled = 2
+    }
+
+    public enum LlMeterJob
+    {
+        Print = 1
+    }
+
+    public enum LlTableLineType
+    {
+        Header = 1,
+        Body = 2
+    }
+
+    public enum LlObjectType
+    {
+        Text = 1,
+        Table = 2,
+        UserObject = 3,
+        DesignerObject = 4
+    }
+
+    public enum LlUnits
+    {
+        Inch_1_1000 = 1,
+        Millimeter_0_1 = 2
     }
 }
