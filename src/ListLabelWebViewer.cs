@@ -286,6 +286,8 @@ namespace evrilix.ListLabel9
           // Passes the control's Enabled state to the plugin as one more parameter.
           strOut+=" <param name=\"Enabled\" value=\"" + (Enabled ? "True":"False") + "\">\n";
 
+          // Browsers without the plugin show the object's content instead.
+          strOut+=ActiveXNotSupportedText + "\n";
           strOut+="</object>\n";
           output.Write(strOut);
 		}
