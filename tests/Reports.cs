@@ -1,0 +1,33 @@
+using System;
+using System.Drawing;
+using System.IO;
+using evrilix.ListLabel9;
+
+// Helpers of the tests: a component with a project file in a new temporary folder.
+static class Reports
+{
+    public static ListLabel New(LlProject type, params string[] projectLines)
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "ll9tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        ListLabel ll = new ListLabel();
+        ll.AutoProjectType = type;
+        ll.AutoProjectFile = Path.Combine(folder, type == LlProject.List ? "report.lst" : "report.lbl");
+        if (projectLines.Length > 0)
+            File.WriteAllLines(ll.AutoProjectFile, projectLines);
+        return ll;
+    }
+
+    // whether a rectangle of a page holds any dark pixel
+    public static bool HasInk(string page, Rectangle area)
+    {
+        using (Bitmap bitmap = new Bitmap(page))
+        {
+            for (int x = area.Left; x < area.Right; x++)
+                for (int y = area.Top; y < area.Bottom; y++)
+                    if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
+                        return true;
+        }
+        return false;
+    }
+}
