@@ -3,6 +3,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Data;
+using System.Drawing.Design;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -61,6 +62,12 @@ public class DesignTimeTests
         IDesigner designer = host.GetDesigner(ll);
         Assert.IsType<ListLabelDesigner>(designer);
         Assert.Equal(new string[] { "Start Designer", "Show Info Dialog" }, new string[] { designer.Verbs[0].Text, designer.Verbs[1].Text });
+
+        PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(ll);
+        Assert.IsType<DataSourceEditor>(properties["DataSource"].GetEditor(typeof(UITypeEditor)));
+        Assert.IsType<DataMemberEditor>(properties["DataMember"].GetEditor(typeof(UITypeEditor)));
+        Assert.IsType<DesignerFileEditor>(properties["AutoProjectFile"].GetEditor(typeof(UITypeEditor)));
+        Assert.IsType<PreviewControlEditor>(properties["PreviewControl"].GetEditor(typeof(UITypeEditor)));
 
         ll.DataSource = Products();
         ll.AutoProjectFile = Reports.New(LlProject.List).AutoProjectFile;
