@@ -174,12 +174,6 @@ namespace evrilix.ListLabel9
             return d == null ? 0 : d.Type;
         }
 
-        internal LlFieldType GetFieldType(string name)
-        {
-            Definition d = Find(m_Fields, name);
-            return d == null ? 0 : d.Type;
-        }
-
         public bool LlPrintIsVariableUsed(string name)
         {
             return IsUsed(name);

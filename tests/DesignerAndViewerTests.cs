@@ -127,17 +127,8 @@ public class DesignerAndViewerTests
                 printed++;
             }
             while (e.HasMorePages);
-            Assert.True(HasInk(paper));
+            Assert.True(Reports.HasInk(paper, new Rectangle(40, 40, 160, 40)));
         }
         Assert.Equal(3, printed);
-    }
-
-    static bool HasInk(Bitmap bitmap)
-    {
-        for (int y = 40; y < 80; y++)
-            for (int x = 40; x < 200; x++)
-                if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
-                    return true;
-        return false;
     }
 }

@@ -22,12 +22,15 @@ static class Reports
     public static bool HasInk(string page, Rectangle area)
     {
         using (Bitmap bitmap = new Bitmap(page))
-        {
-            for (int x = area.Left; x < area.Right; x++)
-                for (int y = area.Top; y < area.Bottom; y++)
-                    if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
-                        return true;
-        }
+            return HasInk(bitmap, area);
+    }
+
+    public static bool HasInk(Bitmap bitmap, Rectangle area)
+    {
+        for (int x = area.Left; x < area.Right; x++)
+            for (int y = area.Top; y < area.Bottom; y++)
+                if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
+                    return true;
         return false;
     }
 }
