@@ -8,7 +8,7 @@ using evrilix.ListLabel9.Design;
 namespace evrilix.ListLabel9
 {
     /// <summary>
-    /// The List & Label component: the application defines its data as variables and fields, opens
+    /// The ListLabel component: the application defines its data as variables and fields, opens
     /// the report designer and prints reports with the report engine.
     /// </summary>
     [Designer(typeof(ListLabelDesigner)), ToolboxItem(true)]

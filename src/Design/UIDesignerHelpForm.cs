@@ -25,7 +25,7 @@ namespace evrilix.ListLabel9.Design
             okButton.Text = "OK";
             okButton.SetBounds(292, 100, 80, 24);
             okButton.Click += new EventHandler(okButton_Click);
-            Text = "List & Label";
+            Text = "ListLabel";
             ClientSize = new Size(384, 136);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             AcceptButton = okButton;
