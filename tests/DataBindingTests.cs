@@ -43,16 +43,11 @@ public class DataBindingTests
         ll.DataSource = Shop();
         ll.DataMember = "Orders";
         ArrayList seen = Record(ll);
-        int lines = 0;
-        ll.DrawTableLine += delegate(object sender, DrawTableLineEventArgs e)
-        {
-            if (e.LineType == LlTableLineType.Body)
-                lines++;
-        };
+        ArrayList lines = Reports.BodyLines(ll);
 
         ll.AutoPrint();
 
-        Assert.Equal(3, lines);
+        Assert.Equal(3, lines.Count);
         Assert.Equal("page False", seen[0]);
         Assert.Equal("line False", seen[1]);
         Assert.Contains("field Orders.Total=20 False", seen.ToArray());
@@ -68,12 +63,7 @@ public class DataBindingTests
         ll.DataSource = Shop();
         ll.DataMember = "Customers";
         ArrayList seen = Record(ll);
-        ArrayList lines = new ArrayList();
-        ll.DrawTableLine += delegate(object sender, DrawTableLineEventArgs e)
-        {
-            if (e.LineType == LlTableLineType.Body)
-                lines.Add(e.LineIndex);
-        };
+        ArrayList lines = Reports.BodyLines(ll);
 
         ll.AutoPrint();
 

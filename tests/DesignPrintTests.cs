@@ -72,7 +72,7 @@ public class DesignPrintTests
     {
         ListLabel ll = Reports.New(LlProject.List, "Text\tTitle\tTitle", "Table\tTable\tNo");
         int records = 0, options = 0, variables = 0;
-        ArrayList lines = new ArrayList(), meter = new ArrayList();
+        ArrayList lines = Reports.BodyLines(ll), meter = new ArrayList();
         ll.DefinePrintOptions += delegate { options++; };
         ll.DefineVariables += delegate(object sender, DefineElementsEventArgs e)
         {
@@ -85,11 +85,6 @@ public class DesignPrintTests
             ll.Fields.Add("No", records);
             e.ProgressPercent = records;
             e.IsLastRecord = ++records == 80;
-        };
-        ll.DrawTableLine += delegate(object sender, DrawTableLineEventArgs e)
-        {
-            if (e.LineType == LlTableLineType.Body)
-                lines.Add(e.LineIndex);
         };
         ll.InfoMeter += delegate(object sender, InfoMeterEventArgs e) { meter.Add(e.ProgressPercent); };
 
@@ -111,14 +106,9 @@ public class DesignPrintTests
     {
         ListLabel ll = Reports.New(LlProject.List, "Table\tTable\tNo");
         ll.Fields.Add("No", 1);
-        int lines = 0;
-        ll.DrawTableLine += delegate(object sender, DrawTableLineEventArgs e)
-        {
-            if (e.LineType == LlTableLineType.Body)
-                lines++;
-        };
+        ArrayList lines = Reports.BodyLines(ll);
         ll.Print();
-        Assert.Equal(1, lines);
+        Assert.Equal(1, lines.Count);
     }
 
     [Fact]

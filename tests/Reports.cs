@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.IO;
 using evrilix.ListLabel9;
@@ -16,6 +17,18 @@ static class Reports
         if (projectLines.Length > 0)
             File.WriteAllLines(ll.AutoProjectFile, projectLines);
         return ll;
+    }
+
+    // the indexes of the table's body lines that the print draws
+    public static ArrayList BodyLines(ListLabel ll)
+    {
+        ArrayList lines = new ArrayList();
+        ll.DrawTableLine += delegate(object sender, DrawTableLineEventArgs e)
+        {
+            if (e.LineType == LlTableLineType.Body)
+                lines.Add(e.LineIndex);
+        };
+        return lines;
     }
 
     // whether a rectangle of a page holds any dark pixel
