@@ -108,7 +108,7 @@ public class DesignPrintTests
         ll.Fields.Add("No", 1);
         ArrayList lines = Reports.BodyLines(ll);
         ll.Print();
-        Assert.Equal(1, lines.Count);
+        Assert.Single(lines);
     }
 
     [Fact]
