@@ -2759,7 +2759,7 @@ namespace evrilix.ListLabel9
       }
 
       // A Graphics for the screen (null window handle) is created only to read the display DPI,
-      // which is then used to scale the output surface to match it.
+      // which is then used to scale the output surface to match it, and disposed after that.
       Graphics gDisplay = Graphics.FromHwnd(IntPtr.Zero);
       // The transform is cleared before scaling so the ratio below is the only transform applied,
       // whatever the DC surface started with.
@@ -2779,6 +2779,7 @@ namespace evrilix.ListLabel9
         // units then lands at the same physical size on paper.
         g.ScaleTransform(gDisplay.DpiX / g.DpiX, gDisplay.DpiY / g.DpiY);
       }
+      gDisplay.Dispose();
 
       // Rectangle.Empty means no clipping: the Graphics keeps the full surface of the DC. This is
       // the case for the single-argument overload and for page drawing.

@@ -167,10 +167,10 @@ public class DesignTimeTests
     {
         TypeConverter converter = TypeDescriptor.GetConverter(typeof(DesignerFunctionParameter));
         Assert.IsType<DesignerFunctionParameterConverter>(converter);
-        DesignerFunctionParameter parameter = (DesignerFunctionParameter)converter.ConvertFrom(" Double ,  the amount ");
+        DesignerFunctionParameter parameter = (DesignerFunctionParameter)converter.ConvertFrom(" Double ,  the amount, in euro ");
         Assert.Equal(LlParamType.Double, parameter.Type);
-        Assert.Equal("Double, the amount", converter.ConvertTo(parameter, typeof(string)));
-        foreach (string bad in new string[] { "Double", "Double, a, b", "double, lower case", "Money, unknown type" })
+        Assert.Equal("Double, the amount, in euro", converter.ConvertTo(parameter, typeof(string)));
+        foreach (string bad in new string[] { "Double", "double, lower case", "Money, unknown type" })
         {
             ArgumentException error = Assert.Throws<ArgumentException>(delegate { converter.ConvertFrom(bad); });
             Assert.Equal("Cannot Convert '" + bad + "' to type DesignerFunctionParameter", error.Message);

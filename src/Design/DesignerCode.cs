@@ -32,6 +32,7 @@ namespace evrilix.ListLabel9.Design
                 // A missing value defaults to 1, so the info dialog shows until something writes a
                 // false value under this key.
                 bool showInfoDialog = Convert.ToBoolean(hkcur.GetValue("ListLabelShowInfoDialog", (object)1));
+                hkcur.Close();
 
                 if (showInfoDialog)
                 {
@@ -238,17 +239,23 @@ namespace evrilix.ListLabel9.Design
     internal class DesignerFileEditor : System.Windows.Forms.Design.FileNameEditor
     {
         private ListLabel LL;
+        private OpenFileDialog dialog;
 
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             // The component is stored here because InitializeDialog takes no context and reads
             // AutoProjectType from it.
             LL = ((ListLabel)context.Instance);
+            // The base editor creates its dialog once and initializes only that new dialog, so a
+            // dialog it already has gets this component's filter here.
+            if (dialog != null)
+                InitializeDialog(dialog);
             return base.EditValue(context, provider, value);
         }
 
         protected override void InitializeDialog(OpenFileDialog openFileDialog)
         {
+            dialog = openFileDialog;
             string filter = string.Empty;
             if (LL.AutoProjectType == LlProject.List)
             {
@@ -263,9 +270,8 @@ namespace evrilix.ListLabel9.Design
                 filter = "Card Projects (*.crd)|*.crd";
             }
 
-            // Any other project type leaves the filter empty, so the string starts with "|" and
-            // "All files" is the only real entry.
-            openFileDialog.Filter = filter + "|All files (*.*)|*.*";
+            // Any other project type has no filter of its own, so "All files" is the only entry.
+            openFileDialog.Filter = (filter.Length > 0 ? filter + "|" : filter) + "All files (*.*)|*.*";
             openFileDialog.Title = "Open Project File";
             openFileDialog.RestoreDirectory = true;
         }
@@ -338,7 +344,8 @@ namespace evrilix.ListLabel9.Design
             if (destinationType == typeof(string) && value != null)
             {
                 DesignerFunctionParameter item = (DesignerFunctionParameter)value;
-                // Output has the form "Type, Description", which ConvertFrom parses back.
+                // Output has the form "Type, Description", which ConvertFrom parses back, commas in
+                // the description included.
                 return String.Format("{0}, {1}", item.Type.ToString(), item.Description);
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -359,9 +366,8 @@ namespace evrilix.ListLabel9.Design
                 {
                     DesignerFunctionParameter item = new DesignerFunctionParameter();
                     string s = (string)value;
-                    // A description that holds a comma splits into more than two parts and is
-                    // rejected.
-                    string[] v = s.Split(',');
+                    // Only the first comma ends the type, so a description may hold commas.
+                    string[] v = s.Split(new char[] { ',' }, 2);
                     if (v.Length != 2)
                         throw new ArgumentException("Cannot Convert '" + s + "' to type DesignerFunctionParameter");
                     v[0] = v[0].Trim();
