@@ -545,7 +545,7 @@ namespace evrilix.ListLabel9
       _CallbackData = callbackData;
       // _CallbackData must be assigned first, because ClipRectangle reads rcPaint from it to build
       // the clip for the new Graphics.
-      _Graphics = GDIPlusHelper.GetGraphicsFromhDC((IntPtr)callbackData.hPaintDC, this.ClipRectangle);
+      _Graphics = GDIPlusHelper.GetGraphicsFromhDC(callbackData.hPaintDC, this.ClipRectangle);
     }
     /// <summary>
     /// Disposes the <see cref="Graphics"/> member object and releases underlying resources.
@@ -678,7 +678,7 @@ namespace evrilix.ListLabel9
       get
       {
         // Each read creates a new wrapper around the callback's window handle.
-        return new DesignerWindow((IntPtr)_CallbackData.hWnd);
+        return new DesignerWindow(_CallbackData.hWnd);
       }
     }
     /// <summary>
@@ -1249,7 +1249,7 @@ namespace evrilix.ListLabel9
       {
         // The handle is narrowed to int to fit the callback field. In a 64-bit process, a handle
         // value outside the int range makes this explicit conversion throw OverflowException.
-        _CallbackData.hDC = (int)(IntPtr)value;
+        _CallbackData.hDC = (int)value;
       }
       get
       {
@@ -1298,7 +1298,7 @@ namespace evrilix.ListLabel9
     {
       set
       {
-        _CallbackData.hDC = (int)(IntPtr)value;
+        _CallbackData.hDC = (int)value;
       }
       get
       {
@@ -1347,7 +1347,7 @@ namespace evrilix.ListLabel9
     {
       set
       {
-        _CallbackData.hDC = (int)(IntPtr)value;
+        _CallbackData.hDC = (int)value;
       }
       get
       {
@@ -1407,7 +1407,7 @@ namespace evrilix.ListLabel9
       get
       {
         // Each read creates a new wrapper around the callback's window handle.
-        return new DesignerWindow((IntPtr)_CallbackData.hWnd);
+        return new DesignerWindow(_CallbackData.hWnd);
       }
     }
     /// <summary>
@@ -1481,7 +1481,7 @@ namespace evrilix.ListLabel9
     {
       _CallbackData = callbackData;
       // The order matters here too: ClipRectangle depends on the callback data just stored.
-      _Graphics = GDIPlusHelper.GetGraphicsFromhDC((IntPtr)callbackData.hPaintDC, this.ClipRectangle);
+      _Graphics = GDIPlusHelper.GetGraphicsFromhDC(callbackData.hPaintDC, this.ClipRectangle);
     }
     /// <summary>
     /// Disposes the <see cref="Graphics"/> member object and releases underlying resources.
@@ -1596,7 +1596,7 @@ namespace evrilix.ListLabel9
     {
       _CallbackData = callbackData;
       // The order matters here too: ClipRectangle depends on the callback data just stored.
-      _Graphics = GDIPlusHelper.GetGraphicsFromhDC((IntPtr)callbackData.hPaintDC, this.ClipRectangle);
+      _Graphics = GDIPlusHelper.GetGraphicsFromhDC(callbackData.hPaintDC, this.ClipRectangle);
     }
     /// <summary>
     /// Disposes the <see cref="Graphics"/> member object and releases underlying resources.
@@ -1712,7 +1712,7 @@ namespace evrilix.ListLabel9
     {
       _CallbackData = callbackData;
       // The order matters here too: ClipRectangle depends on the callback data just stored.
-      _Graphics = GDIPlusHelper.GetGraphicsFromhDC((IntPtr)callbackData.hPaintDC, this.ClipRectangle);
+      _Graphics = GDIPlusHelper.GetGraphicsFromhDC(callbackData.hPaintDC, this.ClipRectangle);
     }
     /// <summary>
     /// Disposes the <see cref="Graphics"/> member object and releases underlying resources.
@@ -1800,7 +1800,7 @@ namespace evrilix.ListLabel9
     {
       _CallbackData = callbackData;
       // No clip rectangle is passed, so the page Graphics covers the whole DC surface.
-      _Graphics = GDIPlusHelper.GetGraphicsFromhDC((IntPtr)callbackData.hPaintDC);
+      _Graphics = GDIPlusHelper.GetGraphicsFromhDC(callbackData.hPaintDC);
     }
     /// <summary>
     /// Disposes the <see cref="Graphics"/> member object and releases underlying resources.
@@ -1879,7 +1879,7 @@ namespace evrilix.ListLabel9
       // The object is drawn unless a handler sets HideObject.
       _HideObject = false;
       // The order matters here too: ClipRectangle depends on the callback data just stored.
-      _Graphics = GDIPlusHelper.GetGraphicsFromhDC((IntPtr)callbackData.hPaintDC, this.ClipRectangle);
+      _Graphics = GDIPlusHelper.GetGraphicsFromhDC(callbackData.hPaintDC, this.ClipRectangle);
     }
     /// <summary>
     /// Disposes the <see cref="Graphics"/> member object and releases underlying resources.
@@ -2040,7 +2040,7 @@ namespace evrilix.ListLabel9
     {
       get
       {
-        return (IntPtr)_CallbackData.hWnd;
+        return _CallbackData.hWnd;
       }
     }
     /// <summary>
@@ -2052,7 +2052,7 @@ namespace evrilix.ListLabel9
       {
         // Same int narrowing as the other DC setters: an out-of-range 64-bit handle throws
         // OverflowException here.
-        _CallbackData.hDC = (int)(IntPtr)value;
+        _CallbackData.hDC = (int)value;
       }
       get
       {

@@ -31,7 +31,7 @@ namespace evrilix.ListLabel9.Design
                 RegistryKey hkcur = Registry.CurrentUser.CreateSubKey(baseKeyName);
                 // A missing value defaults to 1, so the info dialog shows until something writes a
                 // false value under this key.
-                bool showInfoDialog = Convert.ToBoolean(hkcur.GetValue("ListLabelShowInfoDialog", (object)1));
+                bool showInfoDialog = Convert.ToBoolean(hkcur.GetValue("ListLabelShowInfoDialog", 1));
                 hkcur.Close();
 
                 if (showInfoDialog)
@@ -96,11 +96,10 @@ namespace evrilix.ListLabel9.Design
                 listLabel.AutoDesignForUIDesignMode();
 
             }
-            catch (LL_User_Aborted_Exception abortEx)
+            catch (LL_User_Aborted_Exception)
             {
                 // A user abort of the report designer ends the verb silently; only other
                 // exceptions reach the message box.
-                string s = abortEx.Message;
             }
             catch (Exception ex)
             {
